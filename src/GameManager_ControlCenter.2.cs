@@ -98,6 +98,108 @@ public partial class GameManager_ControlCenter : MonoBehaviour // 게임을 총�
         m_UI.GameOpen.Ending_Collect.SetActive(false);
     }
 
+    // 현재 언어로 번역된 문장
+    public string Translate_Text(int idx)
+    {
+        TranslateData text = m_DataLoad.Translate.dataArray[idx];
+        switch (m_Play_Save_Data.Language)
+        {
+            case "En":
+                return text.En;
+            case "Jp":
+                return text.Jp;
+            default:
+                return text.Kr;
+        }
+    }
+
+    // 이름으로 불러온 아틀라스 찾기
+    public UIAtlas FindAtlas(string atlasName)
+    {
+        GameObject atlas = Array.Find(m_DataLoad.AtlasList, a => a.name == atlasName);
+        return atlas == null ? null : atlas.GetComponent<UIAtlas>();
+    }
+
+    // 이름으로 불러온 스파인 파일 찾기
+    public static Spine.Unity.SkeletonDataAsset FindSkel(string skelName)
+    {
+        return Array.Find(GameManager_DataLoad.SpineSkeletonAnimList, s => s.name == skelName);
+    }
+
+    // 기기 언어에 맞는 언어 코드, 일본 서비스는 일본어
+    public string Read_SystemLanguage(bool check_Service)
+    {
+        if (check_Service && m_Game_Service == Game_Service.Japan)
+        {
+            return "Jp";
+        }
+        switch (Application.systemLanguage)
+        {
+            case SystemLanguage.Japanese:
+                return "Jp";
+            case SystemLanguage.English:
+                return "En";
+            default:
+                return "Kr";
+        }
+    }
+
+    // 언어 바꾸기, save면 바로 저장
+    public void Select_Language(string language, bool save = true)
+    {
+        m_Play_Save_Data.Language = language;
+        m_Player_Stat.Language = language;
+        if (save)
+        {
+            StartCoroutine(DataSave());
+        }
+    }
+
+    // 옵션 페이지 열기, 닫을 때 돌아갈 상태를 저장
+    public void Option_Page_Open()
+    {
+        temp_State = m_Game_State;
+        m_Game_State = Game_State.Option;
+        m_UI.Option.SetActive(true);
+    }
+
+    public void Option_Page_Close()
+    {
+        m_Game_State = temp_State;
+        m_UI.Option.SetActive(false);
+    }
+
+    // 타이틀로 돌아가기
+    public void Restart_In_Option()
+    {
+        m_Game_Mode = Game_Mode.Main;
+        m_Game_State = Game_State.Menu;
+        m_UI.Ingame.SetActive(false);
+        m_UI.Option.SetActive(false);
+        m_UI.Result_Day.gameObject.SetActive(false);
+        m_UI.GameEnd.End_Label.SetActive(false);
+        m_UI.GameEnd.End_Button.SetActive(false);
+        m_UI.GameEnd.gameObject.SetActive(false);
+        m_UI.Title.gameObject.SetActive(true);
+        m_UI.GameOpen.gameObject.SetActive(true);
+        m_UI.GameOpen.New_Game_Button.SetActive(true);
+        m_UI.GameOpen.Ending_Book.SetActive(true);
+    }
+
+    // 최종 엔딩 후 END 버튼: 클리어 기록을 저장하고 타이틀로
+    public void Reset_All()
+    {
+        StartCoroutine(DataSave());
+        Restart_In_Option();
+    }
+
+    // 엔딩 대사의 다음 줄
+    public void TypeWrite_Next()
+    {
+        m_UI.GameEnd.TypeWrite_Button.SetActive(false);
+        StartCoroutine(EnterPart_Open_C());
+    }
+
     // 게임 시작전 설정
     private void Game_Set()
     {

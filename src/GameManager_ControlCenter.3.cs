@@ -5,6 +5,83 @@ using System;
 
 public partial class GameManager_ControlCenter : MonoBehaviour
 {
+    #region Variable
+
+    // 인스펙터 설정
+    public string Version = "1.0.0";
+    public Game_Service m_Game_Service = Game_Service.Internal;
+    public bool Ad_Version = true;
+    // false면 테스트 값으로 시작하고 데이터 검사를 진행
+    public bool Release_Version_Game = true;
+    // true면 스테이지가 1초 만에 클리어됨
+    public bool Version_Test_Game = false;
+    public int Init_Need_People = 5;
+    public int Test_Day = 1;
+    public int Test_Tutorial = 0;
+    public int Test_HasPeople = 10;
+    public int Test_NeedPeople = 3;
+    public float Test_Time = 60f;
+    // -1이면 캐릭터를 무작위로 뽑음
+    public int Test_Character_Idx = -1;
+
+    // 씬 오브젝트
+    public Controller_UI m_UI;
+    public GameManager_DataLoad m_DataLoad;
+    public Controller_Sound m_Sound;
+    public GameObject[] QuestList = new GameObject[3];
+    public List<UISprite> Infinity_Info = new List<UISprite>(new UISprite[12]);
+    public List<Controller_EndingScene> Ending_SceneList = new List<Controller_EndingScene>();
+    public List<Controller_Audio> Sound_EffectList = new List<Controller_Audio>();
+    public List<Controller_Infinity_Item> Infinity_Store_ItemList = new List<Controller_Infinity_Item>();
+    public List<GameObject> Infinity_Ingame_ItemList = new List<GameObject>();
+
+    // 게임 상태
+    public Game_State m_Game_State = Game_State.Menu;
+    public Game_State temp_State = Game_State.Menu;
+    public Game_Mode m_Game_Mode = Game_Mode.Main;
+    private Infinity_Event m_Infinity_Event = Infinity_Event.Idx_0_Normal;
+    public int Infinity_Event_Idx;
+
+    // 플레이 데이터
+    public Player_Save_Data m_Play_Save_Data;
+    public Player_Stat m_Player_Stat;
+    public Day_Stat m_Day_Stat = new Day_Stat(0, 0, 0, 0, 0, 0);
+    public Info_DayData m_DAY;
+    public int Stage_PlayIdx;
+    public int Character_Idx;
+    public List<int> Character_IdxList = new List<int>();
+    public List<int> Quest_AnswerList = new List<int>();
+    public int Need_People;
+    public float Time_Left_Enemy;
+    public float Time_Total_Enemy;
+    public bool Check_Iron_Door_Open;
+    public float check_zombie_Draw_Time;
+    public bool check_Supervisor;
+    public int check_Supervisor_Count;
+    public string Game_Over_Reason = string.Empty;
+    public bool Game_Clear;
+
+    // 엔딩, 세이브
+    public string End_PlayIdx = "Start";
+    public bool End_Reset;
+    public int pivot_Ending_Scene_Open;
+    public string Game_Data_Open_Type = string.Empty;
+
+    // 무한 모드
+    public int Infinity_Stage_PlayIdx;
+    public int Infinity_Score;
+    public int Infinity_Honor;
+    public int Infinity_Decrease_People;
+    public int Add_Shield;
+    public float Add_People_Percent;
+    public List<int> Hint_IdxList = new List<int>();
+    public List<int> Infinity_Character_IdxList = new List<int>();
+    public int Saved_Infinity_People;
+    public int Saved_Infinity_Honor;
+    public int Saved_Infinity_Score;
+    public bool check_Continue;
+
+    #endregion
     #region Function
 
     IEnumerator Check_Infinity_Ending_Condition(bool check)
@@ -746,6 +823,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour
     public enum Game_Mode
     {
         Normal,
+        Main = Normal,
         Infinity,
     }
     /// <summary>

@@ -5,6 +5,234 @@ using UnityEngine;
 public partial class GameManager_ControlCenter : MonoBehaviour
 {
     /// <summary>
+    /// The engine starts the game here once the scene's references are in place.
+    /// </summary>
+    void Awake()
+    {
+        // 질문 버튼은 인게임 화면에, 무한 모드 소식은 소식지에 붙어있음
+        foreach (GameObject quest in QuestList)
+        {
+            quest.transform.parent = m_UI.Ingame.transform;
+        }
+        foreach (UISprite info in Infinity_Info)
+        {
+            info.transform.parent = m_UI.Confirm.Infinity_Info.transform;
+        }
+    }
+
+    void Start()
+    {
+        Game_Set();
+    }
+
+    /// <summary>
+    /// During play the timer runs down; when it is out the day ends through Game_Over.
+    /// </summary>
+    void Update()
+    {
+        if (m_Game_State == Game_State.Play || m_Game_State == Game_State.Quest_Answer)
+        {
+            Time_Left_Enemy -= Time.deltaTime;
+            m_UI.Timer.fillAmount = Time_Left_Enemy / Time_Total_Enemy;
+            if (Time_Left_Enemy <= 0)
+            {
+                Game_Over();
+            }
+        }
+    }
+
+    // 새 게임 버튼
+    public void New_Game()
+    {
+        m_Player_Stat = new Player_Stat(0, 0, 10, 0, m_Player_Stat.Language, new Favor(0, 0, 0, 0, 0, 0, 0), new List<Key>());
+        Stage_PlayIdx = 0;
+        m_Game_State = Game_State.Menu;
+        m_UI.Title.gameObject.SetActive(false);
+        m_UI.Ingame.SetActive(true);
+        Stage_Init();
+        StartCoroutine(Stage_Wait());
+    }
+
+    /// <summary>
+    /// Puts back what the previous stage changed, then sets the stage's headcount and timer.
+    /// </summary>
+    private void Stage_Init()
+    {
+        m_Infinity_Event = Infinity_Event.Idx_0_Normal;
+        m_UI.Timer.gameObject.SetActive(true);
+        Character_IdxList = new List<int>();
+        check_Supervisor_Count = 0;
+
+        Stage_Info_Set(Stage_PlayIdx);
+
+        m_UI.Timer.fillAmount = 1f;
+        m_UI.People_Need_Label.text = (m_Infinity_Event == Infinity_Event.Idx_5_UndefinePeople ? "?" : "0") + "/" + Need_People;
+        m_UI.Ingame_Tutorial.Ingame_Close.SetActive(false);
+        m_UI.Character.gameObject.SetActive(false);
+        m_UI.Result_Day.gameObject.SetActive(false);
+        m_UI.GameEnd.gameObject.SetActive(false);
+        UI_Data_Show();
+    }
+
+    // 하루 시작 전 안내 화면 띄우기
+    private IEnumerator Stage_Wait()
+    {
+        m_UI.EnterPart.ResetToBeginning();
+        yield return new WaitForSeconds(1.0f);
+
+        m_UI.Confirm.Infinity_Store.SetActive(false);
+        m_UI.Confirm.Infinity_Info.SetActive(false);
+        m_UI.Confirm.Infinity_Event.SetActive(false);
+        m_UI.Result.Infinity_Button.SetActive(false);
+        m_UI.Result.Infinity_Store_Button.SetActive(false);
+        m_UI.Result.Normal_Button.SetActive(true);
+
+        m_UI.Confirm.Info.SetActive(true);
+        m_UI.Confirm.Paper.SetActive(true);
+        m_UI.Ingame.SetActive(true);
+        m_UI.Confirm.gameObject.SetActive(true);
+        m_UI.Confirm.Info_OpenButton.SetActive(true);
+        m_UI.Confirm.Info_OptionButton.SetActive(true);
+        m_UI.Ingame_Tutorial.Button_Option.SetActive(true);
+
+        m_UI.GameEnd.gameObject.SetActive(false);
+        m_UI.GameOpen.gameObject.SetActive(false);
+        m_UI.Ingame_Tutorial.Infinity_UI.SetActive(false);
+    }
+
+    // 안내 화면을 닫고 첫 손님을 부름
+    public void Stage_Start()
+    {
+        m_UI.Confirm.gameObject.SetActive(false);
+        Next_Stage_Set(Stage_PlayIdx);
+    }
+
+    // 다음 손님과 질문을 띄우고 플레이 상태로
+    private void Next_Stage_Set(int stageNumber)
+    {
+        m_UI.Result.Result_Character.gameObject.SetActive(false);
+        Character_Set(stageNumber);
+        m_UI.Character.GetComponent<Animation>().Play("Character_Enter");
+        Quest_Set();
+        m_UI.Ingame_Tutorial.Play_Button.SetActive(true);
+        m_Game_State = Game_State.Play;
+    }
+
+    public void Button_Pass()
+    {
+        if (m_Game_State == Game_State.Play)
+        {
+            StartCoroutine(Next_Stage_Animation(true));
+        }
+    }
+
+    public void Button_Stop()
+    {
+        if (m_Game_State == Game_State.Play)
+        {
+            StartCoroutine(Next_Stage_Animation(false));
+        }
+    }
+
+    // 철문 열고 닫기
+    public void Iron_Door_Open()
+    {
+        Check_Iron_Door_Open = !Check_Iron_Door_Open;
+        m_UI.Iron_Door.SetActive(Check_Iron_Door_Open);
+    }
+
+    // 대답 대화창 넘기기
+    public void TalkBox_Skip()
+    {
+        m_UI.Character.m_TalkBox.SetActive(false);
+        Quest_Set();
+        m_Game_State = Game_State.Play;
+    }
+
+    // 날짜와 현재 인원, 평판 표시
+    private void UI_Data_Show()
+    {
+        m_UI.Day_Label.text = "Day " + ((m_Game_Mode == Game_Mode.Infinity ? Infinity_Stage_PlayIdx : Stage_PlayIdx) + 1);
+        m_UI.People_Label.text = m_Player_Stat.People.ToString();
+        m_UI.Reputation_Label.text = m_Player_Stat.Reputation.ToString();
+    }
+
+    public void Info_BookPage_Close()
+    {
+        m_UI.Book.gameObject.SetActive(false);
+    }
+
+    public void Info_NewsPage_Close()
+    {
+        m_UI.Confirm.Paper.SetActive(false);
+    }
+
+    // 시간이 다 되어 하루를 끝냄
+    private IEnumerator Game_Over_C()
+    {
+        m_Game_State = Game_State.Result_Day_Judge;
+        m_UI.Character.m_TalkBox.SetActive(false);
+        for (int i = 0; i < 3; i++)
+        {
+            QuestList[i].SetActive(false);
+        }
+        m_UI.Ingame_Tutorial.Play_Button.SetActive(false);
+        yield return StartCoroutine(Game_Over_Effect(true));
+    }
+
+    // 하루를 닫는 장면 넘기기: 클리어한 날은 엔딩 대사, 아니면 하루 결과
+    public void Ingame_Close_Skip()
+    {
+        m_UI.Ingame_Tutorial.Ingame_Close.SetActive(false);
+        if (m_Game_Mode == Game_Mode.Main && Game_Clear)
+        {
+            End_PlayIdx = "Start";
+            StartCoroutine(EnterPart_Open_C());
+        }
+        else
+        {
+            StartCoroutine(Result_Day_C());
+        }
+    }
+
+    // 하루 결과 화면
+    private IEnumerator Result_Day_C()
+    {
+        m_UI.Result_Day.People_Pass_Label.text = m_Day_Stat.People_Pass.ToString();
+        m_UI.Result_Day.People_Fail_Label.text = m_Day_Stat.People_Fail.ToString();
+        m_UI.Result_Day.Zombie_Pass_Label.text = m_Day_Stat.Zombie_Pass.ToString();
+        m_UI.Result_Day.Zombie_Fail_Label.text = m_Day_Stat.Zombie_Fail.ToString();
+        m_UI.Result_Day.Reputation_Label.text = m_Day_Stat.Reputation.ToString();
+        // 무한 모드에서 실패하면 스테이지마다 한 번 이어하기를 보여줌
+        m_UI.Result_Day.Continue_Button.SetActive(m_Game_Mode == Game_Mode.Infinity && !Game_Clear && !check_Continue);
+        m_UI.Result_Day.Info_Next_Button.SetActive(false);
+        m_UI.Result_Day.gameObject.SetActive(true);
+        yield return new WaitForSeconds(1f);
+        m_UI.Result_Day.Info_Next_Button.SetActive(true);
+    }
+
+    // 하루 결과의 다음 버튼
+    public void Result_Day_Next()
+    {
+        m_UI.Result_Day.gameObject.SetActive(false);
+        if (m_Game_Mode == Game_Mode.Main && Game_Clear)
+        {
+            Next_Day();
+        }
+        else
+        {
+            StartCoroutine(Check_Infinity_Ending_Condition(Game_Clear));
+        }
+    }
+
+    private void Next_Day()
+    {
+        m_Game_State = Game_State.Menu;
+        Stage_PlayIdx = m_Player_Stat.Day;
+        Stage_Init();
+        StartCoroutine(Stage_Wait());
+    }
+    /// <summary>
     /// Plays out the verdict for the current arrival; enterZone is true when the player admitted
     /// them. It sets state to Result_Judge first so input tied to Play is ignored during the
     /// sequence, then ends by either calling Next_Stage_Set or starting Game_Over_Effect.

@@ -1,0 +1,27 @@
+// Stand-in for the Unity Ads service: Initialize records the game id, and Show plays no ad but
+// reports it finished to the caller's callback.
+using System;
+
+namespace UnityEngine.Advertisements
+{
+    public enum ShowResult { Failed, Skipped, Finished }
+
+    public class ShowOptions
+    {
+        public Action<ShowResult> resultCallback;
+    }
+
+    public static class Advertisement
+    {
+        public static string gameId { get; private set; }
+        public static int shownCount { get; private set; }
+
+        public static void Initialize(string id) { gameId = id; }
+
+        public static void Show(string placementId, ShowOptions options)
+        {
+            shownCount++;
+            options.resultCallback?.Invoke(ShowResult.Finished);
+        }
+    }
+}
