@@ -9,7 +9,7 @@ public class StoryDayTests
     // A new game up to the first arrival, who is the character of row idx.
     public static GameManager_ControlCenter Play_Day(int idx, params string[] settings)
     {
-        GameManager_ControlCenter m = Program.Start(settings.Append(StartTests.NewSaveFolder()).ToArray());
+        GameManager_ControlCenter m = Program.Start(settings.Prepend(StartTests.NewSaveFolder()).ToArray());
         Program.Run("New_Game");
         Program.Run("wait 1.5");
         m.Character_IdxList = new List<int> { idx };
