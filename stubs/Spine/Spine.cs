@@ -7,9 +7,8 @@ namespace Spine
     public class Skeleton
     {
         public string Skin { get; private set; }
-        public bool SetupPose { get; private set; }
-        public void SetSkin(string skinName) { Skin = skinName; SetupPose = false; }
-        public void SetSlotsToSetupPose() { SetupPose = true; }
+        public void SetSkin(string skinName) { Skin = skinName; }
+        public void SetSlotsToSetupPose() { }
     }
 }
 
