@@ -40,12 +40,12 @@ public static class Program
     public static GameManager_ControlCenter Start(params string[] settings)
     {
         Engine.Reset();
-        foreach (string setting in settings.Where(s => s.Contains('=') && typeof(Application).GetField(s.Split('=')[0]) != null))
-            Set(setting.Split('=')[0], setting.Split('=')[1]);
+        // Application values first, as the new GameManager's Awake already reads them.
+        string[][] pairs = settings.Where(s => s.Contains('=')).Select(s => s.Split('=', 2)).ToArray();
+        foreach (string[] pair in pairs.Where(p => typeof(Application).GetField(p[0]) != null)) Set(pair[0], pair[1]);
         GameObject root = new GameObject("GameManager");
         Manager = root.AddComponent<GameManager_ControlCenter>();
-        foreach (string setting in settings.Where(s => s.Contains('=') && typeof(Application).GetField(s.Split('=')[0]) == null))
-            Set(setting.Split('=')[0], setting.Split('=')[1]);
+        foreach (string[] pair in pairs.Where(p => typeof(Application).GetField(p[0]) == null)) Set(pair[0], pair[1]);
         Engine.Step(0.02f);
         return Manager;
     }

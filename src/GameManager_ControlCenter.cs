@@ -70,7 +70,6 @@ public partial class GameManager_ControlCenter : MonoBehaviour
         m_UI.Ingame_Tutorial.Ingame_Close.SetActive(false);
         m_UI.Character.gameObject.SetActive(false);
         m_UI.Result_Day.gameObject.SetActive(false);
-        m_UI.GameEnd.gameObject.SetActive(false);
         UI_Data_Show();
     }
 
