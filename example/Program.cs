@@ -3,7 +3,8 @@
 //   Method args...   calls that public method of GameManager_ControlCenter, as a scene button does
 //   tap NAME [N]     clicks the UIButton on the (N-th) visible object named NAME
 //   wait SECONDS     lets game time pass
-//   set NAME VALUE   sets a GameManager field (an Inspector value) or an Application value
+//   set NAME VALUE   sets a GameManager field (an Inspector value), an Application value or the
+//                    ad service's showResult
 // Arguments NAME=VALUE are set before the first frame, as the Inspector would.
 using System;
 using System.Collections;
@@ -82,7 +83,8 @@ public static class Program
 
     static void Set(string name, string value)
     {
-        FieldInfo field = typeof(GameManager_ControlCenter).GetField(name) ?? typeof(Application).GetField(name);
+        FieldInfo field = typeof(GameManager_ControlCenter).GetField(name) ?? typeof(Application).GetField(name)
+            ?? typeof(UnityEngine.Advertisements.Advertisement).GetField(name);
         field.SetValue(field.IsStatic ? null : Manager, Convert(value, field.FieldType));
     }
 

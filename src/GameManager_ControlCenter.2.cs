@@ -355,6 +355,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour // 게임을 총�
             
             for (int i = 0; i < m_DataLoad.info_Day.dataArray.Length; i++)
             {
+                int temp_Day_Start = temp_Script.Length;
                 if (m_DataLoad.info_Day.dataArray[i].Needpeople == 0)
                 {
                     temp_Script += "Day : " + i + " No Need People\n";
@@ -399,7 +400,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour // 게임을 총�
                     m_UI.Test_Character.Skeleton.SetSlotsToSetupPose();
                 }
 
-                temp_TalkList.Add(temp_Script);
+                temp_TalkList.Add(temp_Script.Substring(temp_Day_Start));
             }
             
             print(temp_Script);
@@ -713,6 +714,12 @@ public partial class GameManager_ControlCenter : MonoBehaviour // 게임을 총�
 
     public void Next_Set_Infinity_AD(ShowResult result)
     {
+        // Only a finished ad earns the continue; else the result page stays as it is.
+        if (result != ShowResult.Finished)
+        {
+            return;
+        }
+
         // 스테이지 설정
         m_Game_State = Game_State.Menu;
         // These values are restored from the snapshot taken by Continue_Saved_Data when the stage

@@ -735,15 +735,14 @@ public partial class GameManager_ControlCenter : MonoBehaviour
             return t_return;
         }
         /// <summary>
-        /// The lookup is by name, but removal is by reference, so the key is removed only when the
-        /// instance passed in is the one stored in the list.
+        /// The stored key with the same name is removed.
         /// </summary>
         public void Delete_Key(Key key)
         {
             Key t_Find = Keylist.Find(obj => obj.Key_Name == key.Key_Name);
             if (t_Find != null)
             {
-                Keylist.Remove(key);
+                Keylist.Remove(t_Find);
             }
         }
 

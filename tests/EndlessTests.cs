@@ -60,6 +60,10 @@ public class EndlessTests
         Program.Run("Ingame_Close_Skip");
         Program.Run("wait 1");
         Assert.True(m.m_UI.Result_Day.Continue_Button.activeSelf);
+        Advertisement.showResult = ShowResult.Skipped;
+        Program.Run("Next_Set_Infinity true");
+        Advertisement.showResult = ShowResult.Finished;
+        Assert.True(m.m_UI.Result_Day.gameObject.activeSelf);
         Program.Run("Next_Set_Infinity true");
         Program.Run("wait 1.5");
         Assert.Equal(new[] { 15, 5 }, new[] { m.m_Player_Stat.People, m.Infinity_Honor });

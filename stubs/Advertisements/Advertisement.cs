@@ -1,5 +1,5 @@
 // Stand-in for the Unity Ads service: Initialize records the game id, and Show plays no ad but
-// reports it finished to the caller's callback.
+// reports showResult (finished, unless set otherwise) to the caller's callback.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -15,13 +15,14 @@ namespace UnityEngine.Advertisements
     {
         public static string gameId { get; private set; }
         public static int shownCount { get; private set; }
+        public static ShowResult showResult = ShowResult.Finished;
 
         public static void Initialize(string id) { gameId = id; }
 
         public static void Show(string placementId, ShowOptions options)
         {
             shownCount++;
-            options.resultCallback?.Invoke(ShowResult.Finished);
+            options.resultCallback?.Invoke(showResult);
         }
     }
 }
