@@ -172,7 +172,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour // 게임을 총�
     // 타이틀로 돌아가기
     public void Restart_In_Option()
     {
-        m_Game_Mode = Game_Mode.Main;
+        m_Game_Mode = Game_Mode.Normal;
         m_Game_State = Game_State.Menu;
         m_UI.Ingame.SetActive(false);
         m_UI.Option.SetActive(false);

@@ -38,7 +38,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour
     // 게임 상태
     public Game_State m_Game_State = Game_State.Menu;
     public Game_State temp_State = Game_State.Menu;
-    public Game_Mode m_Game_Mode = Game_Mode.Main;
+    public Game_Mode m_Game_Mode = Game_Mode.Normal;
     private Infinity_Event m_Infinity_Event = Infinity_Event.Idx_0_Normal;
     public int Infinity_Event_Idx;
 
@@ -822,7 +822,6 @@ public partial class GameManager_ControlCenter : MonoBehaviour
     public enum Game_Mode
     {
         Normal,
-        Main = Normal,
         Infinity,
     }
     /// <summary>

@@ -183,7 +183,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour
     public void Ingame_Close_Skip()
     {
         m_UI.Ingame_Tutorial.Ingame_Close.SetActive(false);
-        if (m_Game_Mode == Game_Mode.Main && Game_Clear)
+        if (m_Game_Mode == Game_Mode.Normal && Game_Clear)
         {
             End_PlayIdx = "Start";
             StartCoroutine(EnterPart_Open_C());
@@ -214,7 +214,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour
     public void Result_Day_Next()
     {
         m_UI.Result_Day.gameObject.SetActive(false);
-        if (m_Game_Mode == Game_Mode.Main && Game_Clear)
+        if (m_Game_Mode == Game_Mode.Normal && Game_Clear)
         {
             Next_Day();
         }
@@ -588,12 +588,12 @@ public partial class GameManager_ControlCenter : MonoBehaviour
         m_UI.Result.Warning.SetActive(false);
     }
     /// <summary>
-    /// Sets the headcount, timer and per-miss loss for a stage and resets the day counters. Main
+    /// Sets the headcount, timer and per-miss loss for a stage and resets the day counters. Normal
     /// mode reads table rows, while endless mode derives them from Infinity_Stage_PlayIdx.
     /// </summary>
     private void Stage_Info_Set(int stageNumber)
     {
-        if(m_Game_Mode == Game_Mode.Main)
+        if(m_Game_Mode == Game_Mode.Normal)
         {
             m_DAY = m_DataLoad.info_Day.dataArray[stageNumber];
             Need_People = m_DAY.Needpeople;
@@ -690,7 +690,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour
     private void Character_Set(int stageNumber)
     {
         m_UI.Character.gameObject.SetActive(true);
-        if(m_Game_Mode == Game_Mode.Main)
+        if(m_Game_Mode == Game_Mode.Normal)
         {
             if(Character_IdxList.Count <= 0)
             {
@@ -894,7 +894,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour
             }
             Game_Clear = false;
         }
-        if(m_Game_Mode == Game_Mode.Main)
+        if(m_Game_Mode == Game_Mode.Normal)
         {
             if(Game_Clear)
             {

@@ -27,7 +27,7 @@ public class EndlessTests
         GameManager_ControlCenter m = Program.Start(StartTests.NewSaveFolder(), "internetReachability=NotReachable");
         Program.Run("Set_Infinity");
         Assert.True(m.m_UI.GameOpen.Connect_Internet.activeSelf);
-        Assert.Equal(GameManager_ControlCenter.Game_Mode.Main, m.m_Game_Mode);
+        Assert.Equal(GameManager_ControlCenter.Game_Mode.Normal, m.m_Game_Mode);
 
         int ads = Advertisement.shownCount;
         m = Endless();
