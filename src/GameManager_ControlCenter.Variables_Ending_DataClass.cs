@@ -105,20 +105,20 @@ public partial class GameManager_ControlCenter : MonoBehaviour
                 m_UI.GameEnd.BG_Sprite.atlas = FindAtlas("Ending");
                 m_UI.GameEnd.BG_Sprite.spriteName = "ed_2";
 
-                EventDelegate Restart_Deledate = new EventDelegate(this, "Restart_In_Option");
+                EventDelegate Restart_Delegate = new EventDelegate(this, "Restart_In_Option");
                 // onClick is cleared first, so repeated game overs do not stack restart handlers
                 // on the same button.
                 m_UI.GameEnd.End_Button.GetComponent<UIButton>().onClick.Clear();
-                EventDelegate.Add(m_UI.GameEnd.End_Button.GetComponent<UIButton>().onClick, Restart_Deledate);
+                EventDelegate.Add(m_UI.GameEnd.End_Button.GetComponent<UIButton>().onClick, Restart_Delegate);
             }
             else
             {
                 m_UI.GameEnd.BG_Sprite.atlas = FindAtlas("Ending");
                 m_UI.GameEnd.BG_Sprite.spriteName = "ed_1";
 
-                EventDelegate Restart_Deledate = new EventDelegate(this, "Restart_In_Option");
+                EventDelegate Restart_Delegate = new EventDelegate(this, "Restart_In_Option");
                 m_UI.GameEnd.End_Button.GetComponent<UIButton>().onClick.Clear();
-                EventDelegate.Add(m_UI.GameEnd.End_Button.GetComponent<UIButton>().onClick, Restart_Deledate);
+                EventDelegate.Add(m_UI.GameEnd.End_Button.GetComponent<UIButton>().onClick, Restart_Delegate);
             }
             m_UI.GameEnd.gameObject.SetActive(true);
             m_UI.GameEnd.End_Label.GetComponent<TweenAlpha>().ResetToBeginning();
@@ -218,7 +218,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour
     {
         EndingData ending = null;
         bool check = false;
-        EventDelegate a;
+        EventDelegate Reset_Delegate;
         m_UI.GameEnd.Next_Button.SetActive(false);
         for (int i = 0; i < m_DataLoad.ending.dataArray.Length; i++)
         {
@@ -252,90 +252,90 @@ public partial class GameManager_ControlCenter : MonoBehaviour
                 {
                     for (int b = 0; b < ending.Favor_enter.Length; b++)
                     {
-                        string[] a1 = ending.Favor_enter[b].Split('/');
-                        string[] a2 = ending.Favor_enter_value[b].Split('/');
-                        string[] a3 = ending.Favor_enter_mark[b].Split('/');
-                        bool a4 = true;
+                        string[] favor_Names = ending.Favor_enter[b].Split('/');
+                        string[] favor_Values = ending.Favor_enter_value[b].Split('/');
+                        string[] favor_Marks = ending.Favor_enter_mark[b].Split('/');
+                        bool check_Favor = true;
                         // The outer loop re-runs the same inner check over the same data, so it
                         // yields the same result each pass and stops as soon as a pass succeeds.
-                        for(int s=0;s<a1.Length;s++)
+                        for(int s=0;s<favor_Names.Length;s++)
                         {
-                            a4 = true;
-                            for (int q = 0; q < a1.Length; q++)
+                            check_Favor = true;
+                            for (int q = 0; q < favor_Names.Length; q++)
                             {
-                                int wName = 0;
-                                // A name outside this list leaves wName at 0, so its comparison is
+                                int favor_Point = 0;
+                                // A name outside this list leaves favor_Point at 0, so its comparison is
                                 // made against zero affection.
-                                switch (a1[q])
+                                switch (favor_Names[q])
                                 {
                                     case "Belle":
-                                        wName = m_Player_Stat.Favorlist.Belle;
+                                        favor_Point = m_Player_Stat.Favorlist.Belle;
                                         break;
                                     case "Supervisor":
-                                        wName = m_Player_Stat.Favorlist.Supervisor;
+                                        favor_Point = m_Player_Stat.Favorlist.Supervisor;
                                         break;
                                     case "Strength":
-                                        wName = m_Player_Stat.Favorlist.Strength;
+                                        favor_Point = m_Player_Stat.Favorlist.Strength;
                                         break;
                                     case "Strength_Official":
-                                        wName = m_Player_Stat.Favorlist.Strength_Official;
+                                        favor_Point = m_Player_Stat.Favorlist.Strength_Official;
                                         break;
                                     case "Older_Beggar":
-                                        wName = m_Player_Stat.Favorlist.Older_Beggar;
+                                        favor_Point = m_Player_Stat.Favorlist.Older_Beggar;
                                         break;
                                     case "Neo":
-                                        wName = m_Player_Stat.Favorlist.Neo;
+                                        favor_Point = m_Player_Stat.Favorlist.Neo;
                                         break;
                                     case "Lora_Mom":
-                                        wName = m_Player_Stat.Favorlist.Lora_Mom;
+                                        favor_Point = m_Player_Stat.Favorlist.Lora_Mom;
                                         break;
                                 }
                                 // The mark is the comparison between the character's affection and
                                 // the value; for example, mark ">=" with value "5" passes when the
                                 // affection is 5 or more. An unknown mark imposes no condition,
                                 // and int.Parse throws if the value is not an integer.
-                                switch (a3[q])
+                                switch (favor_Marks[q])
                                 {
                                     case ">":
-                                        if (wName <= int.Parse(a2[q]))
+                                        if (favor_Point <= int.Parse(favor_Values[q]))
                                         {
-                                            a4 = false;                                            
+                                            check_Favor = false;                                            
                                         }
                                         continue;
                                     case ">=":
-                                        if (wName < int.Parse(a2[q]))
+                                        if (favor_Point < int.Parse(favor_Values[q]))
                                         {
-                                            a4 = false;
+                                            check_Favor = false;
                                         }
                                         continue;
                                     case "=":
-                                        if (wName != int.Parse(a2[q]))
+                                        if (favor_Point != int.Parse(favor_Values[q]))
                                         {
-                                            a4 = false;
+                                            check_Favor = false;
                                         }
                                         continue;
                                     case "<":
-                                        if (wName >= int.Parse(a2[q]))
+                                        if (favor_Point >= int.Parse(favor_Values[q]))
                                         {
-                                            a4 = false;
+                                            check_Favor = false;
                                         }
                                         continue;
                                     case "<=":
-                                        if (wName > int.Parse(a2[q]))
+                                        if (favor_Point > int.Parse(favor_Values[q]))
                                         {
-                                            a4 = false;
+                                            check_Favor = false;
                                         }
                                         continue;                                    
                                     default:
                                         continue;
                                 }
                             }
-                            if (a4)
+                            if (check_Favor)
                             {
                                 break;
                             }
                         }
-                        if (!a4)
+                        if (!check_Favor)
                         {
                             check = false;
                         }                        
@@ -567,9 +567,9 @@ public partial class GameManager_ControlCenter : MonoBehaviour
 
                         yield return new WaitForSeconds(.5f);
 
-                        a = new EventDelegate(this, "Reset_All");
+                        Reset_Delegate = new EventDelegate(this, "Reset_All");
                         m_UI.GameEnd.End_Button.GetComponent<UIButton>().onClick.Clear();
-                        EventDelegate.Add(m_UI.GameEnd.End_Button.GetComponent<UIButton>().onClick, a);
+                        EventDelegate.Add(m_UI.GameEnd.End_Button.GetComponent<UIButton>().onClick, Reset_Delegate);
 
                         m_UI.GameEnd.End_Button.GetComponent<UIButton>().enabled = true;
                         m_UI.GameEnd.End_Button.SetActive(true);
