@@ -153,7 +153,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour
                 m_Infinity_Event = Infinity_Event.Idx_2_SpecialInspection;
                 m_UI.Ingame_Tutorial.Infinity_Ingame_Icon.spriteName = "sd2";
                 m_UI.Confirm.Infinity_Event_Icon.spriteName = "sd2";
-                m_UI.Confirm.Infinity_Event_Label.text = Translate_Text(122)+","+Translate_Text(123); ;
+                m_UI.Confirm.Infinity_Event_Label.text = Translate_Text(122)+","+Translate_Text(123);
                 break;
             case 3:
                 m_Infinity_Event = Infinity_Event.Idx_3_Holiday;
@@ -175,7 +175,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour
                 m_Infinity_Event = Infinity_Event.Idx_5_UndefinePeople;
                 m_UI.Ingame_Tutorial.Infinity_Ingame_Icon.spriteName = "sd5";
                 m_UI.Confirm.Infinity_Event_Icon.spriteName = "sd5";
-                m_UI.Confirm.Infinity_Event_Label.text = Translate_Text(128)+","+Translate_Text(129);;
+                m_UI.Confirm.Infinity_Event_Label.text = Translate_Text(128)+","+Translate_Text(129);
                 break;
             case 6:
                 m_Infinity_Event = Infinity_Event.Idx_6_SuspicousZombie;

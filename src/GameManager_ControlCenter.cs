@@ -272,7 +272,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour
             if(!enterZone)
             {
                 m_UI.Character.GetComponent<Animation>().Play("Character_Out"); 
-                yield return new WaitForSeconds(m_UI.Character.GetComponent<Animation>().GetClip("Character_Out").length * 0.5f - (0f));
+                yield return new WaitForSeconds(m_UI.Character.GetComponent<Animation>().GetClip("Character_Out").length * 0.5f);
                 Effect_Sound_Play("SE_swish",-1);
                 m_UI.Result.EventList[0].SetActive(true);
                 enterZone = true;
@@ -352,7 +352,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour
                 Effect_Sound_Play("",3); 
          
     
-                yield return new WaitForSeconds((m_UI.Door.GetComponent<Animation>().GetClip("Door_Open").length * 0.5f)-(0f));
+                yield return new WaitForSeconds(m_UI.Door.GetComponent<Animation>().GetClip("Door_Open").length * 0.5f);
                 // Only reached for Z_type 1 after its earlier flip made enterZone true, which
                 // means the player had refused it; EventList[0] is hidden once the door is open.
                 if(m_Data.Specify == 1 && m_Data.Z_type == 1)
@@ -568,11 +568,11 @@ public partial class GameManager_ControlCenter : MonoBehaviour
         if(!checkPeople) 
         {
             m_UI.Ingame_Tutorial.Infinity_Honor.text = Infinity_Honor.ToString();
-            m_UI.People_Need_Label.text = (m_Day_Stat.Need_People + "/" + Need_People).ToString();
+            m_UI.People_Need_Label.text = m_Day_Stat.Need_People + "/" + Need_People;
             if(m_Infinity_Event == Infinity_Event.Idx_5_UndefinePeople)
             {
                 // The UndefinePeople event hides the progress count but still shows the target.
-                m_UI.People_Need_Label.text = ("?/" + Need_People).ToString();
+                m_UI.People_Need_Label.text = "?/" + Need_People;
             }
             UI_Data_Show();
             m_UI.Result.Result_Judge.SetActive(false);
@@ -629,11 +629,9 @@ public partial class GameManager_ControlCenter : MonoBehaviour
             {
                 // With int arguments the upper bound is excluded, so the event index falls in 1 to
                 // 10. Events start only from stage 10.
-                int Random_Infinity_Event = Random.Range(1, 11);
-                
-                Infinity_Event_Idx = Random_Infinity_Event;
+                Infinity_Event_Idx = Random.Range(1, 11);
 
-                Infinity_Event_Setting(Random_Infinity_Event);
+                Infinity_Event_Setting(Infinity_Event_Idx);
 
                 m_UI.Confirm.Infinity_Event.SetActive(true);
 
@@ -645,19 +643,19 @@ public partial class GameManager_ControlCenter : MonoBehaviour
                 {
                     // The MixedUp event shuffles the three decision buttons over three fixed
                     // slots, so each slot is used exactly once.
-                    List<Vector3> Vector3_List = new List<Vector3>
+                    List<Vector3> Button_PositionList = new List<Vector3>
                     {
                         new Vector3(-51, 19, 0),
                         new Vector3(105, 23, 0),
                         new Vector3(-210, 23, 0)
                     };
-                    int num = UnityEngine.Random.Range(0, Vector3_List.Count);
-                    m_UI.Ingame_Tutorial.Button_Pass.transform.localPosition = Vector3_List[num];
-                    Vector3_List.RemoveAt(num);
-                    num = UnityEngine.Random.Range(0, Vector3_List.Count);
-                    m_UI.Ingame_Tutorial.Button_Stop.transform.localPosition = Vector3_List[num];
-                    Vector3_List.RemoveAt(num);
-                    m_UI.Ingame_Tutorial.Button_Iron.transform.localPosition = Vector3_List[0];
+                    int num = UnityEngine.Random.Range(0, Button_PositionList.Count);
+                    m_UI.Ingame_Tutorial.Button_Pass.transform.localPosition = Button_PositionList[num];
+                    Button_PositionList.RemoveAt(num);
+                    num = UnityEngine.Random.Range(0, Button_PositionList.Count);
+                    m_UI.Ingame_Tutorial.Button_Stop.transform.localPosition = Button_PositionList[num];
+                    Button_PositionList.RemoveAt(num);
+                    m_UI.Ingame_Tutorial.Button_Iron.transform.localPosition = Button_PositionList[0];
                 }
             }
             else
@@ -768,7 +766,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour
         // Holds the indices into the character's Quest array that have not been asked yet;
         // Quest_Answer removes each one as it is used.
         Quest_AnswerList = new List<int>();
-        for(int i = 0; i < (m_DataLoad.info_Character.dataArray[Character_Idx].Quest).Length; i++)
+        for(int i = 0; i < m_DataLoad.info_Character.dataArray[Character_Idx].Quest.Length; i++)
         {
             Quest_AnswerList.Add(i);
         }
@@ -780,10 +778,9 @@ public partial class GameManager_ControlCenter : MonoBehaviour
     /// </summary>
     public void Quest_Set()
     {
-        List<int> tempList = new List<int>();
         // A copy is used so the draws here don't consume questions; only an actual answer removes
         // one.
-        tempList = GeneralClass.CopyList(Quest_AnswerList);
+        List<int> tempList = GeneralClass.CopyList(Quest_AnswerList);
       
         for(int i = 0; i < 3; i++)
         {
