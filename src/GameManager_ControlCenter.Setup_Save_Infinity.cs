@@ -824,7 +824,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour // 게임을 총�
         // 스테이지 + 5 개까지 겹치지 않는 힌트를 채움 (최대 12개)
         for (int i = 0; i < Infinity_Stage_PlayIdx + 5; i++)
         {
-            if (Hint_IdxList.Count < 12)
+            if (Hint_IdxList.Count < Infinity_Info.Count)
             {
                 if(Hint_IdxList.Count < Infinity_Stage_PlayIdx + 5)
                 {

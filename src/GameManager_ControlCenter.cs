@@ -171,7 +171,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour
     {
         m_Game_State = Game_State.Result_Day_Judge;
         m_UI.Character.m_TalkBox.SetActive(false);
-        for (int i = 0; i < 3; i++)
+        for (int i = 0; i < QuestList.Length; i++)
         {
             QuestList[i].SetActive(false);
         }
@@ -241,7 +241,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour
         m_Game_State = Game_State.Result_Judge;
         bool checkPeople = false;
         m_UI.Character.m_TalkBox.SetActive(false);
-        for(int i = 0; i < 3; i++)
+        for(int i = 0; i < QuestList.Length; i++)
         {
             QuestList[i].SetActive(false);
         }
@@ -782,7 +782,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour
         // one.
         List<int> tempList = GeneralClass.CopyList(Quest_AnswerList);
       
-        for(int i = 0; i < 3; i++)
+        for(int i = 0; i < QuestList.Length; i++)
         {
 
             if(tempList.Count > 0)
@@ -819,7 +819,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour
             Info_CharacterData m_Data = m_DataLoad.info_Character.dataArray[Character_Idx];
 
          
-            for(int i = 0; i < 3; i++)
+            for(int i = 0; i < QuestList.Length; i++)
             {
                 QuestList[i].SetActive(false);
             }
