@@ -98,9 +98,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour
 
 
             yield return new WaitForSeconds(1);
-            // The comparison is against the literal "Peaple", so the reason string set elsewhere
-            // must match this exact spelling.
-            if (Game_Over_Reason == "Peaple")
+            if (Game_Over_Reason == "People")
             {
                 m_UI.GameEnd.BG_Sprite.atlas = FindAtlas("Ending");
                 m_UI.GameEnd.BG_Sprite.spriteName = "ed_2";

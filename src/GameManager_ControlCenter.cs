@@ -581,7 +581,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour
         else
         {
             m_UI.Result.Result_Judge.SetActive(false);
-            Game_Over_Reason = "Peaple";
+            Game_Over_Reason = "People";
             StartCoroutine(Game_Over_Effect(false));
         }
         
@@ -869,7 +869,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour
 
         if(m_Day_Stat.Need_People < Need_People)
         {
-            Game_Over_Reason = "Peaple";
+            Game_Over_Reason = "People";
             clear = false;
         }
         if(clear)
@@ -883,7 +883,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour
             // time whenever population is still positive.
             if(m_Player_Stat.People <= 0)
             {
-                Game_Over_Reason = "Peaple";                
+                Game_Over_Reason = "People";                
             }
             else
             {
