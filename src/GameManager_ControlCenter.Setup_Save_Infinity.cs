@@ -280,7 +280,7 @@ public partial class GameManager_ControlCenter : MonoBehaviour // 게임을 총�
             GameObject temp = Instantiate(m_DataLoad.UIList[3], Vector3.zero, Quaternion.identity) as GameObject;
             temp.transform.parent = m_Sound.Sound_Pool;
             temp.transform.localScale = new Vector3(1, 1, 1);
-            temp.transform.localPosition = new Vector3(0, 0, 0);
+            temp.transform.localPosition = Vector3.zero;
             temp.SetActive(false);
             Sound_EffectList.Add(temp.GetComponent<Controller_Audio>());
         }
